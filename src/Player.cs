@@ -286,7 +286,7 @@ public class Player : MonoBehaviour {
 			ui.StopTimer();
 			
 			// Play out the animation
-			if(ui.LevelFinished()) {
+			if(ui.LevelFinished(true)) {
 				SoundManager.PlaySoundEffect("Cheer");
 				cam.SetOffset("close");
 				player.animation.CrossFade("Dance");
