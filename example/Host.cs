@@ -1,6 +1,7 @@
 // The host: Unity's part for the game. It loads the scenes (Scenes.cs), runs the frames over the engine
 // stand-in and turns typed commands into touches (as NGUI's UICamera sends them), keys and contacts.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -66,7 +67,7 @@ public class Host {
 
 	/** Sends the messages of a touch to the active object of that name whose collider is on, the one loaded last */
 	void Touch(string name, params object[] messages) {
-		GameObject target = Engine.objects.LastOrDefault(g => g.name == name && g.activeInHierarchy && g.GetComponent<Collider>() is Collider c && c.enabled);
+		GameObject target = Touchable(name).LastOrDefault();
 		if (target == null) {
 			Console.WriteLine("nothing was touched");
 			return;
@@ -76,7 +77,7 @@ public class Host {
 
 	/** The rider's collider enters the trigger of the first active object of that name whose collider is on */
 	void Contact(string name) {
-		GameObject target = Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy && g.GetComponent<Collider>() is Collider c && c.enabled);
+		GameObject target = Touchable(name).FirstOrDefault();
 		if (target == null || Rider() == null) Console.WriteLine("nothing was touched");
 		else target.SendMessage("OnTriggerEnter", Rider().GetComponent<Collider>());
 	}
@@ -85,6 +86,10 @@ public class Host {
 		foreach (WheelCollider wheel in Engine.objects.SelectMany(g => g.GetComponents<WheelCollider>())) wheel.isGrounded = on;
 		UnityEngine.Object.FindObjectOfType<Trail>()?.SendMessage(on ? "OnTriggerEnter" : "OnTriggerExit", GroundBox().GetComponent<Collider>());
 	}
+
+	/** The active objects of that name whose collider is on, in the order they were loaded */
+	static IEnumerable<GameObject> Touchable(string name) =>
+		Engine.objects.Where(g => g.name == name && g.activeInHierarchy && g.GetComponent<Collider>() is Collider c && c.enabled);
 
 	static GameObject Rider() => GameObject.FindGameObjectsWithTag("Player").FirstOrDefault();
 	static GameObject GroundBox() => GameObject.FindGameObjectsWithTag("Ground").FirstOrDefault();
