@@ -1,6 +1,5 @@
 // Stand-in for NGUI (Tasharen Entertainment): widgets with an alpha, labels, sprites and the alpha tween.
 // NGUI's UICamera, which sends OnPress and OnClick to the touched object, is the host's part (example/).
-using System.Linq;
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour {

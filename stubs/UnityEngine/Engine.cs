@@ -52,15 +52,19 @@ namespace UnityEngine {
 			for (Behaviour[] fresh; (fresh = Live().Where(b => !b.started).ToArray()).Length > 0;) {
 				foreach (Behaviour b in fresh) Run(b, "Start");
 			}
-			foreach (string message in new[] { "FixedUpdate", "Update", null, "LateUpdate" }) {
-				if (message == null) RunRoutines();
-				else foreach (Behaviour b in Live().Where(b => b.started).ToArray()) Run(b, message);
-			}
+			Send("FixedUpdate");
+			Send("Update");
+			RunRoutines();
+			Send("LateUpdate");
 			Input.EndFrame();
 			if (pending >= 0) Apply();
 		}
 
 		static IEnumerable<Behaviour> Live() => objects.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Behaviour>()).Where(b => b.enabled);
+
+		static void Send(string message) {
+			foreach (Behaviour b in Live().Where(b => b.started).ToArray()) Run(b, message);
+		}
 
 		static void Run(Behaviour b, string message) {
 			if (b.destroyed || !b.enabled || !b.gameObject.activeInHierarchy) return;
