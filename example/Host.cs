@@ -37,20 +37,24 @@ public class Host {
 	public void Do(string line) {
 		string[] words = line.Trim().Split(' ', 2);
 		string arg = words.Length > 1 ? words[1] : "";
-		switch (words[0]) {
-			case "click": Touch(arg, "OnPress", true, "OnPress", false, "OnClick", null); break;
-			case "press": Touch(arg, "OnPress", true); break;
-			case "release": Touch(arg, "OnPress", false); break;
-			case "down": Input.SetKey(Enum.Parse<KeyCode>(arg), true); break;
-			case "up": Input.SetKey(Enum.Parse<KeyCode>(arg), false); break;
-			case "platform": Application.platform = Enum.Parse<RuntimePlatform>(arg); break;
-			case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
-			case "ride": rideSpeed = float.Parse(arg, CultureInfo.InvariantCulture); break;
-			case "ground": Ground(arg == "on"); break;
-			case "touch": Contact(arg); break;
-			case "crash": Rider()?.SendMessage("OnCollisionEnter", new Collision { gameObject = GroundBox() }); break;
-			case "show": Show(); break;
-			default: Console.WriteLine("unknown command: " + line); break;
+		try {
+			switch (words[0]) {
+				case "click": Touch(arg, "OnPress", true, "OnPress", false, "OnClick", null); break;
+				case "press": Touch(arg, "OnPress", true); break;
+				case "release": Touch(arg, "OnPress", false); break;
+				case "down": Input.SetKey(Enum.Parse<KeyCode>(arg), true); break;
+				case "up": Input.SetKey(Enum.Parse<KeyCode>(arg), false); break;
+				case "platform": Application.platform = Enum.Parse<RuntimePlatform>(arg); break;
+				case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+				case "ride": rideSpeed = float.Parse(arg, CultureInfo.InvariantCulture); break;
+				case "ground": Ground(arg == "on"); break;
+				case "touch": Contact(arg); break;
+				case "crash": Rider()?.SendMessage("OnCollisionEnter", new Collision { gameObject = GroundBox() }); break;
+				case "show": Show(); break;
+				default: Console.WriteLine("unknown command: " + line); break;
+			}
+		} catch (Exception e) when (e is ArgumentException || e is FormatException) {
+			Console.WriteLine("bad argument: " + line);
 		}
 	}
 

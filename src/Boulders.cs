@@ -22,12 +22,14 @@ public class Boulders : MonoBehaviour {
 			boulders[i].transform.position = boulderPositions[i];
 			boulders[i].isKinematic = true;
 		}
+		StopCoroutine("WakeUp");
 		isActive = false;
 	}
 
 	void FixedUpdate () {
 		if (Mathf.Abs (Camera.main.transform.position.x - transform.position.x) < 50 && !isActive) {
-			StartCoroutine(WakeUp());
+			isActive = true;
+			StartCoroutine("WakeUp");
 		}
 	}
 

@@ -4,8 +4,8 @@ public class Foliage : MonoBehaviour {
 	public bool randomZ;
 	public bool randomZFar;
 	public int randomRotate;
-	public int randomScale;
-	public int randomOffset;
+	public float randomScale;
+	public float randomOffset;
 	public Vector2 treeIgnoreArea;
 	public float numTrees;
 	public GameObject[] trees;

@@ -572,7 +572,7 @@ public class Player : MonoBehaviour {
 				
 				// Extra rotation while boosting
 				if(leanForward || leanBack) {
-					player.rigidbody.AddRelativeTorque(Vector3.left * 850.0f);
+					player.rigidbody.AddRelativeTorque((leanForward ? Vector3.right : Vector3.left) * 850.0f);
 				}
 			}
 			else {

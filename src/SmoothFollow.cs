@@ -11,6 +11,10 @@ public class SmoothFollow : MonoBehaviour {
 
 	private Vector3 offset;
 
+	void Start () {
+		offset = defaultOffset;
+	}
+
 	public void SetOffset(string type) {
 		if (type == "close") {
 			offset = closeOffset;

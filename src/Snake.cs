@@ -11,9 +11,9 @@ public class Snake : MonoBehaviour {
 	void Start() {
 		mega = GetComponent<MegaWalkLoft>();
 		mega.enabled = false;
+		origRot = transform.rotation;
 		transform.forward = -transform.forward;
 		animation["Attack"].speed = 3;
-		origRot = transform.rotation;
 		StartCoroutine("PlaySound");
 	}
 	
@@ -22,6 +22,7 @@ public class Snake : MonoBehaviour {
 		transform.rotation = origRot;
 		transform.forward = -transform.forward;
 		attacking = false;
+		StopCoroutine("PlaySound");
 		StartCoroutine("PlaySound");
 	}
 	

@@ -46,6 +46,10 @@ public class LevelTests : GameTest {
 		log = Do("ground off", "press LeanFore", "wait 0.4");
 		Assert.Contains("[anim] Camzee: FlyJump", log);
 		Assert.True(Rider().rigidbody.angularVelocity.x > 0);
+		float spin = Rider().rigidbody.angularVelocity.x;
+		Do("touch RocketPickup", "wait 0.2");
+		Assert.True(Rider().rigidbody.angularVelocity.x > spin);
+		Assert.EndsWith("bad argument: wait a while\n", Do("down Upp", "wait a while"));
 	}
 
 	[Fact]

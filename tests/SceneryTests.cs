@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,22 @@ public class SceneryTests : GameTest {
 		float[] pylons = Find("Pylons").GetComponentsInChildren<MegaWalkLoft>().Select(p => p.transform.position.x).ToArray();
 		Assert.True(pylons.Length > 15);
 		Assert.DoesNotContain(pylons, x => x > 551 && x < 649);
+		Pylons spread = new GameObject("Spread").AddComponent<Pylons>();
+		spread.spacer = 20;
+		spread.number = 4;
+		spread.ignoreAreas = new Vector2[0];
+		spread.pylons = Find("Pylons").GetComponent<Pylons>().pylons;
+		Foliage varied = new GameObject("Varied").AddComponent<Foliage>();
+		varied.numTrees = 8;
+		varied.randomScale = varied.randomOffset = 1;
+		varied.trees = new[] { Engine.Prefab(new GameObject("Tree")) };
+		varied.trees[0].AddComponent<MegaWalkLoft>().offset = 2;
+		Do("wait 0.02");
+		Assert.InRange(spread.transform.childCount, 2, 9);
+		foreach (Transform tree in varied.transform) {
+			Assert.NotEqual(0, tree.localScale.x % 1);
+			Assert.NotEqual(0, tree.GetComponent<MegaWalkLoft>().offset % 2);
+		}
 	}
 
 	[Fact]
@@ -51,6 +68,7 @@ public class SceneryTests : GameTest {
 		Assert.NotNull(Find("TrailPiece"));
 		log = Do("ride 200", "wait 1.5", "ride 0", "wait 1.5");
 		Assert.False(Find("Boulder").rigidbody.isKinematic);
+		Assert.All(Engine.objects.Where(g => g.name == "Boulder"), b => Assert.True(b.rigidbody.velocity.y > -1.5f));
 		Assert.True(Find("Car").GetComponent<Collider>().enabled);
 		Assert.Contains("[anim] Monkey: Swing", log);
 		Do("touch TunnelEntry", "wait 0.5");
@@ -59,6 +77,18 @@ public class SceneryTests : GameTest {
 		Assert.True(Find("TunnelLight").GetComponent<Light>().intensity < 1);
 		Do("touch TunnelExit", "wait 0.1");
 		Assert.False(Player().glow);
+	}
+
+	[Fact]
+	public void ASnakeResetFacesAsAtTheStartAndHissesInOneLoop() {
+		Ride("UrbanScene1", "ride 200", "wait 2", "ride 0", "wait 1");
+		GameObject snake = Find("Snake");
+		Vector3 forward = snake.transform.forward;
+		for (int i = 0; i < 3; i++) snake.SendMessage("ResetObject");
+		Assert.InRange(Regex.Matches(Do("wait 6"), @"\[sound\] Snake").Count, 2, 7);
+		Do("touch Snake", "wait 0.1");
+		snake.SendMessage("ResetObject");
+		Assert.True((snake.transform.forward - forward).magnitude < 0.001f);
 	}
 
 	[Fact]
