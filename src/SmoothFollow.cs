@@ -12,7 +12,7 @@ public class SmoothFollow : MonoBehaviour {
 	private Vector3 offset;
 
 	void Start () {
-		offset = defaultOffset;
+		SetOffset("default");
 	}
 
 	public void SetOffset(string type) {
