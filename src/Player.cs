@@ -90,8 +90,8 @@ public class Player : MonoBehaviour {
 		wheels = GetComponentsInChildren<WheelCollider>();
 		foreach(WheelCollider w in wheels) {
 			Wheel wheel = w.gameObject.GetComponent<Wheel>();
-			wheel.WheelOffGround += new System.Action<string>(HandleWheelOffGround);
-			wheel.WheelOnGround += new System.Action<string>(HandleWheelOnGround);
+			wheel.WheelOffGround += HandleWheelOffGround;
+			wheel.WheelOnGround += HandleWheelOnGround;
 			wheel.transform.parent = player.transform;
 			w.rigidbody.drag = 0.3f;
 			w.rigidbody.angularDrag = 0.2f;
@@ -143,7 +143,7 @@ public class Player : MonoBehaviour {
 		player.animation.CrossFade("StartPose");
 		
 		// This controls when the animal is launched when hitting the ground at the end
-		player.GetComponent<CollisionDetect>().CharacterDead += new System.Action(HandleCharacterDead);
+		player.GetComponent<CollisionDetect>().CharacterDead += HandleCharacterDead;
 		
 		// Determine whether we should be stabilising
 		if(Application.loadedLevelName.Remove(Application.loadedLevelName.Length - 1, 1) == "SweetScene") {

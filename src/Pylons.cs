@@ -16,7 +16,7 @@ public class Pylons : MonoBehaviour {
 				alpha += 1.0f / spacer;
 			}
 			else {
-				alpha += Random.Range(0.1f, (float)(1.0f / number) * 2);
+				alpha += Random.Range(0.1f, 1.0f / number * 2);
 			}
 			foreach(Vector2 v in ignoreAreas) {
 				if(alpha > v.x && alpha < v.y) {
