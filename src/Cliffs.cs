@@ -55,7 +55,7 @@ public class Cliffs : MonoBehaviour {
 							distance = hitLeft.distance - hitRight.distance;
 						}
 
-						float angle = ((180/Mathf.PI) * Mathf.Atan(distance / spacer));
+						float angle = Mathf.Rad2Deg * Mathf.Atan(distance / spacer);
 						if (maxRot != 0) {
 							if (angle < -maxRot) {
 								angle = -maxRot;
@@ -63,7 +63,7 @@ public class Cliffs : MonoBehaviour {
 								angle = maxRot;
 							}
 						}
-						cliff.transform.RotateAround(cliff.transform.position, new Vector3(0,0,1), angle);
+						cliff.transform.RotateAround(cliff.transform.position, Vector3.forward, angle);
 					}
 				}
 			} else {

@@ -49,11 +49,11 @@ public class Parrot : MonoBehaviour {
 			
 			if (posZ > 0)
 			{
-				rotY = (360 / (2*Mathf.PI)) * Mathf.Atan(posX / posZ);
+				rotY = Mathf.Rad2Deg * Mathf.Atan(posX / posZ);
 			}
 			else
 			{
-				rotY = 180 + (360 / (2*Mathf.PI)) * Mathf.Atan(posX / posZ);
+				rotY = 180 + Mathf.Rad2Deg * Mathf.Atan(posX / posZ);
 			}
 			if (speed < 0)
 			{
