@@ -15,13 +15,13 @@ public class Foliage : MonoBehaviour {
 	float minSpace = 0.01f;
 
 	void Start () {
-		float size = 1 / numTrees;
+		float minAlpha = 1 / numTrees;
 		float alpha = 1 / numTrees * 2;
 		for (int i = 0; i < numTrees; i++) {
 			GameObject tree = Instantiate(trees[Random.Range(0, trees.Length)]) as GameObject;
 			tree.transform.parent = transform;
 			MegaWalkLoft mega = tree.GetComponent<MegaWalkLoft>();
-			mega.alpha = Random.Range (size, alpha);
+			mega.alpha = Random.Range (minAlpha, alpha);
 			if (randomZ) {
 				int index = Random.Range(0,2);
 				if (!randomZFar) {
@@ -45,14 +45,14 @@ public class Foliage : MonoBehaviour {
 			if (randomOffset != 0) {
 				mega.offset = mega.offset * (1 + Random.Range(-randomOffset, randomOffset));
 			}
-			size = mega.alpha + minSpace;
-			if (treeIgnoreArea.x != 0 && size < treeIgnoreArea.y && size > treeIgnoreArea.x) {
-				size = treeIgnoreArea.y;
+			minAlpha = mega.alpha + minSpace;
+			if (treeIgnoreArea.x != 0 && minAlpha < treeIgnoreArea.y && minAlpha > treeIgnoreArea.x) {
+				minAlpha = treeIgnoreArea.y;
 				treeOffset = treeIgnoreArea.y - treeIgnoreArea.x;
 			}
 			alpha = (i+1) * (1 / numTrees) + treeOffset;
 			if (i % (numTrees / 4) == 0) {
-				size = i * (1/numTrees);		
+				minAlpha = i * (1/numTrees);		
 			}
 		}
 	}

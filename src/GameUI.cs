@@ -73,21 +73,21 @@ public class GameUI : MonoBehaviour {
 		levelNum.text = Application.loadedLevelName.Remove(0,Application.loadedLevelName.Length-1);
 	}
 	
-	public void Wipeout(bool s){
+	public void Wipeout(bool show){
 		GA.API.Design.NewEvent("Wipeout", Application.loadedLevel);
-		wipeout.SetActive(s);
-		buttons.SetActive(s);
+		wipeout.SetActive(show);
+		buttons.SetActive(show);
 	}
 	
-	public bool LevelFinished(bool s){
-		levelFinished.SetActive(s);
-		buttons.SetActive(s);
+	public bool LevelFinished(bool show){
+		levelFinished.SetActive(show);
+		buttons.SetActive(show);
 		
 		
 		bool levelWon = false;
 		string levelName = Application.loadedLevelName;
 		
-		if(s){
+		if(show){
 			int multiplier = 1;
 			//Check time
 			if(time < LevelData.GetGoldMultiplierTime(levelName)){

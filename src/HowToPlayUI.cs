@@ -44,8 +44,8 @@ public class HowToPlayUI : MonoBehaviour {
 		Application.LoadLevel(level.name);
 	}
 	
-	void LoadIAP(GameObject level){
-		StartCoroutine("FlashBtn", level);
+	void LoadIAP(GameObject btn){
+		StartCoroutine("FlashBtn", btn);
 		Application.LoadLevelAdditive("IAPScene");
 	}
 	

@@ -11,7 +11,7 @@ public class Pylons : MonoBehaviour {
 	void Start() {
 		float alpha = offset * (1.0f / spacer);
 		while(alpha < 1.0f) {
-			bool ok = false;
+			bool ignored = false;
 			if(number == 0) {
 				alpha += 1.0f / spacer;
 			}
@@ -20,10 +20,10 @@ public class Pylons : MonoBehaviour {
 			}
 			foreach(Vector2 v in ignoreAreas) {
 				if(alpha > v.x && alpha < v.y) {
-					ok = true;
+					ignored = true;
 				}
 			}
-			if(!ok) {
+			if(!ignored) {
 				GameObject bit = Instantiate(pylons[0]) as GameObject;
 				bit.transform.parent = transform;
 				MegaWalkLoft mega = bit.GetComponent<MegaWalkLoft>();
